@@ -1,9 +1,7 @@
 using System.Linq;
-using BepInEx.Configuration;
 using EntityStates;
 using EntityStates.FalseSonBoss;
 using HarmonyLib;
-using HG;
 using R2API;
 using RoR2;
 using UnityEngine;
