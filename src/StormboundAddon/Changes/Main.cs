@@ -51,14 +51,14 @@ namespace StormboundAddon.Changes
             new GeodeItem().Init();
 
             // hook false son first, then laser, then geodes - this order of hooking is important
-            var hook1 = HarmonyLib.AccessTools.Method(typeof(StormboundFalseSon.Changes.FalseSonChanges), "OnMeridianStart");
+            var falseSonStart = HarmonyLib.AccessTools.Method(typeof(StormboundFalseSon.Changes.FalseSonChanges), "OnMeridianStart");
             // Each Hook wraps the base mod's OnMeridianStart, so that handler only runs when the
             // wrapper calls orig, and a shard-less run can skip it entirely.
-            hooks.Add(new Hook(hook1, OnFalseSonChangesStart));
-            var hook2 = HarmonyLib.AccessTools.Method(typeof(StormboundFalseSon.Changes.LaserChanges), "OnMeridianStart");
-            hooks.Add(new Hook(hook2, OnLaserChangesStart));
-            var hook3 = HarmonyLib.AccessTools.Method(typeof(StormboundFalseSon.Changes.GeodeChanges), "OnMeridianStart");
-            hooks.Add(new Hook(hook3, OnGeodeChangesStart));
+            hooks.Add(new Hook(falseSonStart, OnFalseSonChangesStart));
+            var laserStart = HarmonyLib.AccessTools.Method(typeof(StormboundFalseSon.Changes.LaserChanges), "OnMeridianStart");
+            hooks.Add(new Hook(laserStart, OnLaserChangesStart));
+            var geodeStart = HarmonyLib.AccessTools.Method(typeof(StormboundFalseSon.Changes.GeodeChanges), "OnMeridianStart");
+            hooks.Add(new Hook(geodeStart, OnGeodeChangesStart));
 
             On.EntityStates.FalseSonBoss.HeartSpawnState.OnEnter += OnFalseSonSpawn;
             On.RoR2.CostTypeCatalog.LunarItemOrEquipmentCostTypeHelper.Init += OnCleanseInit;
