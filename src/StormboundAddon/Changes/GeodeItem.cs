@@ -31,9 +31,9 @@ namespace StormboundAddon.Changes
         public static void CreateLang()
         {
             LanguageAPI.Add("STORMBOUNDADDON_ITEM_NAME", "Meridian Shard");
-            string str2 = "A golden shard from an ancient temple, brimming with electricity.";
-            LanguageAPI.Add("STORMBOUNDADDON_ITEM_PICKUP", str2);
-            LanguageAPI.Add("STORMBOUNDADDON_ITEM_DESC", str2);
+            string description = "A golden shard from an ancient temple, brimming with electricity.";
+            LanguageAPI.Add("STORMBOUNDADDON_ITEM_PICKUP", description);
+            LanguageAPI.Add("STORMBOUNDADDON_ITEM_DESC", description);
         }
 
         /// <summary>
@@ -48,13 +48,12 @@ namespace StormboundAddon.Changes
                 if (NetworkServer.active)
                 {
                     Vector3 position = new Vector3(-9.17f, 23.92f, -174.18f);
-                    Vector3 dir = Vector3.zero;
                     // A zero velocity lets the droplet fall straight down at the given position.
                     PickupDropletController.CreatePickupDroplet(new GenericPickupController.CreatePickupInfo
                     {
                         pickupIndex = PickupCatalog.FindPickupIndex(geodeItem.itemIndex),
                         rotation = Quaternion.identity,
-                    }, position, dir);
+                    }, position, Vector3.zero);
                 }
             }
         }
