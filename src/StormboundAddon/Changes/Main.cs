@@ -112,7 +112,6 @@ namespace StormboundAddon.Changes
 
         private void OnFalseSonChangesStart(Action<FalseSonChanges, On.RoR2.MeridianEventTriggerInteraction.orig_Start, MeridianEventTriggerInteraction> orig, FalseSonChanges changes, On.RoR2.MeridianEventTriggerInteraction.orig_Start hook, MeridianEventTriggerInteraction self)
         {
-            int itemCount = 0;
             // Counts shards on connected player characters, dead ones included, so a player who
             // died still keeps the hard variant on.
             Util.GetTotalItemCountFromTeamArgs args = new Util.GetTotalItemCountFromTeamArgs(GeodeItem.geodeItem.itemIndex)
@@ -122,7 +121,7 @@ namespace StormboundAddon.Changes
                 onlyPlayerControlledCharacters = true,
                 requiredTeam = TeamIndex.Player
             };
-            itemCount = Util.GetTotalItemCountFromTeam(args);
+            int itemCount = Util.GetTotalItemCountFromTeam(args);
             if (itemCount > 0)
             {
                 // The chat message is only a notice; the real work is in orig below.
@@ -222,7 +221,6 @@ namespace StormboundAddon.Changes
 
         private void OnLaserChangesStart(Action<LaserChanges, On.RoR2.MeridianEventTriggerInteraction.orig_Start, MeridianEventTriggerInteraction> orig, LaserChanges changes, On.RoR2.MeridianEventTriggerInteraction.orig_Start hook, MeridianEventTriggerInteraction self)
         {
-            int itemCount = 0;
             Util.GetTotalItemCountFromTeamArgs args = new Util.GetTotalItemCountFromTeamArgs(GeodeItem.geodeItem.itemIndex)
             {
                 requiresAlive = false,
@@ -230,7 +228,7 @@ namespace StormboundAddon.Changes
                 onlyPlayerControlledCharacters = true,
                 requiredTeam = TeamIndex.Player
             };
-            itemCount = Util.GetTotalItemCountFromTeam(args);
+            int itemCount = Util.GetTotalItemCountFromTeam(args);
             if (itemCount > 0)
             {
                 if (!laserActive)
@@ -269,7 +267,6 @@ namespace StormboundAddon.Changes
 
         private void OnGeodeChangesStart(Action<GeodeChanges, On.RoR2.MeridianEventTriggerInteraction.orig_Start, MeridianEventTriggerInteraction> orig, GeodeChanges changes, On.RoR2.MeridianEventTriggerInteraction.orig_Start hook, MeridianEventTriggerInteraction self)
         {
-            int itemCount = 0;
             Util.GetTotalItemCountFromTeamArgs args = new Util.GetTotalItemCountFromTeamArgs(GeodeItem.geodeItem.itemIndex)
             {
                 requiresAlive = false,
@@ -277,7 +274,7 @@ namespace StormboundAddon.Changes
                 onlyPlayerControlledCharacters = true,
                 requiredTeam = TeamIndex.Player
             };
-            itemCount = Util.GetTotalItemCountFromTeam(args);
+            int itemCount = Util.GetTotalItemCountFromTeam(args);
             if (itemCount > 0)
             {
                 if (!geodeActive)
