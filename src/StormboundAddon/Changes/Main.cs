@@ -463,14 +463,12 @@ namespace StormboundAddon.Changes
         /// </summary>
         public static float GetStackedStats(float baseStat, float stackStat, int itemCount)
         {
-            float reduction = baseStat - stackStat + (stackStat * itemCount);
-            return reduction;
+            return baseStat - stackStat + (stackStat * itemCount);
         }
 
         public static int GetStackedStatsInt(int baseStat, int stackStat, int itemCount)
         {
-            int reduction = baseStat - stackStat + (stackStat * itemCount);
-            return reduction;
+            return baseStat - stackStat + (stackStat * itemCount);
         }
 
         /// <summary>
