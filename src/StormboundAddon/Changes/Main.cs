@@ -401,38 +401,38 @@ namespace StormboundAddon.Changes
         /// </summary>
         public static List<MethodInfo> GetAnonymousMethods(Type t, string methodName) 
         {
-            List<MethodInfo> l = new();
+            List<MethodInfo> anonymousMethods = new();
             Type[] nestedTypes = t.GetNestedTypes(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static);
-            foreach ( Type t2 in nestedTypes)
+            foreach ( Type nestedType in nestedTypes)
             {
-                if (!t2.Name.Contains("<>"))
+                if (!nestedType.Name.Contains("<>"))
                 {
                     continue;
                 }
-                MethodInfo[] m = t2.GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static | BindingFlags.DeclaredOnly);
-                foreach (MethodInfo y in m)
+                MethodInfo[] nestedMethods = nestedType.GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static | BindingFlags.DeclaredOnly);
+                foreach (MethodInfo method in nestedMethods)
                 {
-                    if (y.Name.Contains(methodName))
+                    if (method.Name.Contains(methodName))
                     {
-                        l.Add(y);
+                        anonymousMethods.Add(method);
                     }
                 }
             }
             MethodInfo[] methods = t.GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static | BindingFlags.DeclaredOnly);
-            foreach (MethodInfo z in methods)
+            foreach (MethodInfo method in methods)
             {
-                if (!z.Name.Contains("<"))
+                if (!method.Name.Contains("<"))
                 {
                     continue;
                 }
-                if (z.Name.Contains(methodName))
+                if (method.Name.Contains(methodName))
                 {
-                    l.Add(z);
+                    anonymousMethods.Add(method);
                 }
             }
-            l = l.OrderBy(m => m.Name).ToList();
+            anonymousMethods = anonymousMethods.OrderBy(m => m.Name).ToList();
 
-            return l;
+            return anonymousMethods;
         }
 
         /// <summary>
