@@ -486,9 +486,9 @@ namespace StormboundAddon.Changes
 
         public static void DumpComponents(GameObject gameObject)
         {
-            foreach (Component t in gameObject.GetComponentsInChildren(typeof(Component)))
+            foreach (Component component in gameObject.GetComponentsInChildren(typeof(Component)))
             {
-                Log.Message(t);
+                Log.Message(component);
             }
         }
     }
